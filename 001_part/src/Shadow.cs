@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+
+public partial class Shadow : MonoBehaviour
+{
+	public void  Update (){
+	
+	// Runs every frame, so the shadow keeps a fixed offset from its target.
+	transform.position = objectToFollow.position + offset;
+	
+	}
+	public void  Main (){
+	}
+}

@@ -1,0 +1,54 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+[AddComponentMenu("Camera-Control/Smooth Follow")]
+public class SmoothFollow : MonoBehaviour
+{
+
+	public Transform target;
+
+	public float distance;
+
+	public float height;
+
+	public float heightDamping;
+
+	public float rotationDamping;
+
+	public SmoothFollow()
+	{
+		distance = 10f;
+		height = 5f;
+		heightDamping = 2f;
+		rotationDamping = 3f;
+	}
+
+	public virtual void LateUpdate()
+	{
+		if (!(bool)target)
+		{
+			return;
+		}
+		float y = target.eulerAngles.y;
+		float num = target.position.y + height;
+		float y2 = transform.eulerAngles.y;
+		float y3 = transform.position.y;
+		// At 60 fps, rotationDamping 3 closes 5% of the remaining yaw gap per frame; factors above
+		// 1 snap fully.
+		y2 = Mathf.LerpAngle(y2, y, rotationDamping * Time.deltaTime);
+		y3 = Mathf.Lerp(y3, num, heightDamping * Time.deltaTime);
+		Quaternion quaternion = Quaternion.Euler(0f, y2, 0f);
+		transform.position = target.position;
+		// Only yaw is followed: the camera sits distance behind the target, then its height is
+		// replaced by the damped value.
+		transform.position = transform.position - quaternion * Vector3.forward * distance;
+		float y4 = y3;
+		Vector3 vector = transform.position;
+		float num2;
+		vector.y = (num2 = y4);
+		Vector3 vector2;
+		transform.position = (vector2 = vector);
+		transform.LookAt(target);
+	}
+}
