@@ -4,6 +4,8 @@ using UnityEngine;
 
 public partial class Shadow : MonoBehaviour
 {
+	public Transform objectToFollow;
+	public Vector3 offset;
 	public void  Update (){
 	
 	// Runs every frame, so the shadow keeps a fixed offset from its target.
