@@ -107,7 +107,7 @@ namespace UnityEngine
 			get
 			{
 				Vector3 forward = rotation * Vector3.forward, right = rotation * new Vector3(1f, 0f, 0f), up = rotation * new Vector3(0f, 1f, 0f);
-				float Degrees(double radians) => (float)((radians * 180.0 / Math.PI + 360.0) % 360.0);
+				float Degrees(double radians) => ((float)(radians * 180.0 / Math.PI) + 360f) % 360f;
 				return new Vector3(Degrees(Math.Asin(Math.Clamp(-forward.y, -1f, 1f))), Degrees(Math.Atan2(forward.x, forward.z)), Degrees(Math.Atan2(right.y, up.y)));
 			}
 		}

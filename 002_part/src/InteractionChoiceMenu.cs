@@ -38,8 +38,9 @@ public class InteractionChoiceMenu : MonoBehaviour
         RuntimeServices.SetProperty(player.GetComponent("CharacterMotor"), "enabled", false);
 
         // Stored as an int, 1 for open and 0 for closed, matching StartRotation.
-        RuntimeServices.SetProperty(player.GetComponent("Menu Check"), "menuOpen", 1);
-        RuntimeServices.SetProperty(GetComponent("Pick Up"), "enabled", false);
+        RuntimeServices.SetProperty(player.GetComponent("MenuPermission"), "menuOpen", 1);
+        if (GetComponent("Carryable"))
+            RuntimeServices.SetProperty(GetComponent("Carryable"), "enabled", false);
         Screen.lockCursor = false;
     }
 
@@ -54,7 +55,7 @@ public class InteractionChoiceMenu : MonoBehaviour
         RuntimeServices.SetProperty(camera.GetComponent("HeadBobber"), "enabled", true);
         RuntimeServices.SetProperty(player.GetComponent("MouseLook"), "locked", false);
         RuntimeServices.SetProperty(player.GetComponent("CharacterMotor"), "enabled", true);
-        RuntimeServices.SetProperty(player.GetComponent("Menu Check"), "menuOpen", 0);
+        RuntimeServices.SetProperty(player.GetComponent("MenuPermission"), "menuOpen", 0);
         Screen.lockCursor = true;
     }
 
@@ -194,13 +195,13 @@ public class InteractionChoiceMenu : MonoBehaviour
         var player = GameObject.Find("Player");
         if (clicked == false)
         {
-            if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(player.GetComponent("Menu Check"), "permission"), true))
+            if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(player.GetComponent("MenuPermission"), "permission"), true))
             {
                 clicked = true;
                 StopRotation();
             }
         }
-        else if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(player.GetComponent("Menu Check"), "permission"), false))
+        else if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(player.GetComponent("MenuPermission"), "permission"), false))
         {
             clicked = false;
             StopRotation();

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Clock : MonoBehaviour
+{
+
+	public int minutes;
+}
