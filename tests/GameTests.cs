@@ -75,6 +75,12 @@ public class GameTests
 		Assert.Equal(0, Script<MenuPermission>("Player").menuOpen);
 
 		Assert.Equal(1, Logged("You examined the objec.", "click Table", "press Examine", "frames 3"));
+
+		// The default label "three" names no component on the table: choosing it still closes the menu.
+		Script<InteractionChoiceMenu>("Table").numberOfChoices = 5;
+		Run("click Table", "press three");
+		Assert.False(Script<InteractionChoiceMenu>("Table").clicked);
+		Assert.True(Script<CharacterMotor>("Player").enabled && Screen.lockCursor);
 	}
 
 	[Fact]

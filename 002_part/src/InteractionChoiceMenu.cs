@@ -56,6 +56,8 @@ public class InteractionChoiceMenu : MonoBehaviour
         RuntimeServices.SetProperty(player.GetComponent("MouseLook"), "locked", false);
         RuntimeServices.SetProperty(player.GetComponent("CharacterMotor"), "enabled", true);
         RuntimeServices.SetProperty(player.GetComponent("MenuPermission"), "menuOpen", 0);
+        if (GetComponent("Carryable"))
+            RuntimeServices.SetProperty(GetComponent("Carryable"), "enabled", true);
         Screen.lockCursor = true;
     }
 
@@ -64,7 +66,8 @@ public class InteractionChoiceMenu : MonoBehaviour
     /// </summary>
     public void Action(string anyVariable)
     {
-        RuntimeServices.SetProperty(container.GetComponent(anyVariable), "enabled", true);
+        if (container.GetComponent(anyVariable))
+            RuntimeServices.SetProperty(container.GetComponent(anyVariable), "enabled", true);
     }
 
     public void OnGUI()
