@@ -14,8 +14,8 @@ public class Carryable : MonoBehaviour
 
 	public virtual void Drop()
 	{
-		GameObject gameObject = GameObject.Find("Player");
-		RuntimeServices.SetProperty(gameObject.GetComponent("SurvivalMeters"), "staminaIncrease", 1);
+		GameObject player = GameObject.Find("Player");
+		RuntimeServices.SetProperty(player.GetComponent("SurvivalMeters"), "staminaIncrease", 1);
 		rigidbody.useGravity = true;
 		rigidbody.isKinematic = false;
 		carried = false;
@@ -25,11 +25,11 @@ public class Carryable : MonoBehaviour
 	public virtual void Carried()
 	{
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		GameObject gameObject = GameObject.Find("Player");
+		GameObject player = GameObject.Find("Player");
 		rigidbody.useGravity = false;
 		rigidbody.isKinematic = true;
 		carried = true;
-		RuntimeServices.SetProperty(gameObject.GetComponent("SurvivalMeters"), "staminaIncrease", -1);
+		RuntimeServices.SetProperty(player.GetComponent("SurvivalMeters"), "staminaIncrease", -1);
 		// If nothing lies within 1 unit along the cursor ray, the object first moves halfway to
 		// the camera.
 		if (!Physics.Raycast(ray, 1))

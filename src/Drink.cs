@@ -18,13 +18,13 @@ public class Drink : MonoBehaviour
 
 	public virtual void Update()
 	{
-		GameObject gameObject = GameObject.Find("Player");
-		object property = UnityRuntimeServices.GetProperty(gameObject.GetComponent("SurvivalMeters"), "thirst");
+		GameObject player = GameObject.Find("Player");
+		object thirst = UnityRuntimeServices.GetProperty(player.GetComponent("SurvivalMeters"), "thirst");
 		// Refills only while uses is 0 or 1, so at most twice from the default 0; the component
 		// always switches itself off after one frame.
 		if (uses <= 1)
 		{
-			RuntimeServices.SetProperty(gameObject.GetComponent("SurvivalMeters"), "thirst", RuntimeServices.InvokeBinaryOperator("op_Addition", property, thirstReplenish));
+			RuntimeServices.SetProperty(player.GetComponent("SurvivalMeters"), "thirst", RuntimeServices.InvokeBinaryOperator("op_Addition", thirst, thirstReplenish));
 			uses = checked(uses + 1);
 			RuntimeServices.SetProperty(GetComponent("Drink"), "enabled", false);
 		}

@@ -24,11 +24,11 @@ public class Eat : MonoBehaviour
 
 	public virtual void Update()
 	{
-		GameObject gameObject = GameObject.Find("Player");
-		object property = UnityRuntimeServices.GetProperty(gameObject.GetComponent("SurvivalMeters"), "hunger");
+		GameObject player = GameObject.Find("Player");
+		object hunger = UnityRuntimeServices.GetProperty(player.GetComponent("SurvivalMeters"), "hunger");
 		if (uses <= 1)
 		{
-			RuntimeServices.SetProperty(gameObject.GetComponent("SurvivalMeters"), "hunger", RuntimeServices.InvokeBinaryOperator("op_Addition", property, hungerReplenish));
+			RuntimeServices.SetProperty(player.GetComponent("SurvivalMeters"), "hunger", RuntimeServices.InvokeBinaryOperator("op_Addition", hunger, hungerReplenish));
 			uses = checked(uses + 1);
 			RuntimeServices.SetProperty(GetComponent("Eat"), "enabled", false);
 		}

@@ -22,10 +22,10 @@ public class HeadBobber : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = 0f;
-		float axis = Input.GetAxis("Horizontal");
-		float axis2 = Input.GetAxis("Vertical");
-		if (Mathf.Abs(axis) == 0f && Mathf.Abs(axis2) == 0f)
+		float wave = 0f;
+		float horizontal = Input.GetAxis("Horizontal");
+		float vertical = Input.GetAxis("Vertical");
+		if (Mathf.Abs(horizontal) == 0f && Mathf.Abs(vertical) == 0f)
 		{
 			timer = 0f;
 		}
@@ -33,7 +33,7 @@ public class HeadBobber : MonoBehaviour
 		{
 			// Sine is sampled before advancing, so the first moving frame yields 0 and snaps to
 			// midpoint.
-			num = Mathf.Sin(timer);
+			wave = Mathf.Sin(timer);
 			timer += bobbingSpeed;
 			// Wraps at 2π; at the default 0.18 per frame one bob cycle takes about 35 frames.
 			if (timer > 6.28318548f)
@@ -41,14 +41,14 @@ public class HeadBobber : MonoBehaviour
 				timer -= 6.28318548f;
 			}
 		}
-		if (num != 0f)
+		if (wave != 0f)
 		{
-			float num2 = num * bobbingAmount;
-			float num3 = Mathf.Abs(axis) + Mathf.Abs(axis2);
-			num3 = Mathf.Clamp(num3, 0f, 1f);
-			num2 = num3 * num2;
+			float bob = wave * bobbingAmount;
+			float inputAmount = Mathf.Abs(horizontal) + Mathf.Abs(vertical);
+			inputAmount = Mathf.Clamp(inputAmount, 0f, 1f);
+			bob = inputAmount * bob;
 			// With defaults and full input, local y swings from 1.8 to 2.2.
-			float num4 = midpoint + num2;
+			float num4 = midpoint + bob;
 			Vector3 vector = transform.localPosition;
 			float num5;
 			vector.y = (num5 = num4);

@@ -64,10 +64,10 @@ public class InteractionChoiceMenu : MonoBehaviour
     /// <summary>
     /// Looked up by name, so a label with no matching component on container enables nothing.
     /// </summary>
-    public void Action(string anyVariable)
+    public void Action(string componentName)
     {
-        if (container.GetComponent(anyVariable))
-            RuntimeServices.SetProperty(container.GetComponent(anyVariable), "enabled", true);
+        if (container.GetComponent(componentName))
+            RuntimeServices.SetProperty(container.GetComponent(componentName), "enabled", true);
     }
 
     public void OnGUI()
@@ -191,7 +191,7 @@ public class InteractionChoiceMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// A click opens the menu only when Menu Check grants permission.
+    /// A click opens the menu only when MenuPermission grants permission.
     /// </summary>
     public void OnMouseDown()
     {

@@ -30,20 +30,20 @@ public class SmoothFollow : MonoBehaviour
 		{
 			return;
 		}
-		float y = target.eulerAngles.y;
-		float num = target.position.y + height;
-		float y2 = transform.eulerAngles.y;
-		float y3 = transform.position.y;
+		float targetYaw = target.eulerAngles.y;
+		float targetHeight = target.position.y + height;
+		float yaw = transform.eulerAngles.y;
+		float currentHeight = transform.position.y;
 		// At 60 fps, rotationDamping 3 closes 5% of the remaining yaw gap per frame; factors above
 		// 1 snap fully.
-		y2 = Mathf.LerpAngle(y2, y, rotationDamping * Time.deltaTime);
-		y3 = Mathf.Lerp(y3, num, heightDamping * Time.deltaTime);
-		Quaternion quaternion = Quaternion.Euler(0f, y2, 0f);
+		yaw = Mathf.LerpAngle(yaw, targetYaw, rotationDamping * Time.deltaTime);
+		currentHeight = Mathf.Lerp(currentHeight, targetHeight, heightDamping * Time.deltaTime);
+		Quaternion yawRotation = Quaternion.Euler(0f, yaw, 0f);
 		transform.position = target.position;
 		// Only yaw is followed: the camera sits distance behind the target, then its height is
 		// replaced by the damped value.
-		transform.position = transform.position - quaternion * Vector3.forward * distance;
-		float y4 = y3;
+		transform.position = transform.position - yawRotation * Vector3.forward * distance;
+		float y4 = currentHeight;
 		Vector3 vector = transform.position;
 		float num2;
 		vector.y = (num2 = y4);

@@ -24,9 +24,9 @@ public class SmoothLookAt : MonoBehaviour
 		{
 			if (smooth)
 			{
-				Quaternion quaternion = Quaternion.LookRotation(target.position - transform.position);
+				Quaternion targetRotation = Quaternion.LookRotation(target.position - transform.position);
 				// At 60 fps the default damping of 6 turns 10% of the remaining angle per frame.
-				transform.rotation = Quaternion.Slerp(transform.rotation, quaternion, Time.deltaTime * damping);
+				transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * damping);
 			}
 			else
 			{

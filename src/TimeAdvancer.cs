@@ -13,9 +13,9 @@ public class TimeAdvancer : MonoBehaviour
 
 	public virtual void Update()
 	{
-		GameObject gameObject = GameObject.Find("Time Control");
-		object property = UnityRuntimeServices.GetProperty(gameObject.GetComponent("Clock"), "minutes");
+		GameObject timeControl = GameObject.Find("Time Control");
+		object minutes = UnityRuntimeServices.GetProperty(timeControl.GetComponent("Clock"), "minutes");
 		// Adds 200 minutes every frame, so clock speed depends on frame rate.
-		RuntimeServices.SetProperty(gameObject.GetComponent("Clock"), "minutes", RuntimeServices.InvokeBinaryOperator("op_Addition", property, 200));
+		RuntimeServices.SetProperty(timeControl.GetComponent("Clock"), "minutes", RuntimeServices.InvokeBinaryOperator("op_Addition", minutes, 200));
 	}
 }
