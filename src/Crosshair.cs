@@ -14,6 +14,6 @@ public class Crosshair : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// The rect's top-left corner, not its centre, sits at screen centre.
-		GUI.DrawTexture(new Rect((float)Screen.width * 0.5f, (float)Screen.height * 0.5f, 16f, 16f), crosshair, ScaleMode.ScaleToFit, true, 0f);
+		GUI.DrawTexture(new Rect(Screen.width * 0.5f, Screen.height * 0.5f, 16f, 16f), crosshair, ScaleMode.ScaleToFit, true, 0f);
 	}
 }

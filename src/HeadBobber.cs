@@ -36,9 +36,9 @@ public class HeadBobber : MonoBehaviour
 			wave = Mathf.Sin(timer);
 			timer += bobbingSpeed;
 			// Wraps at 2π; at the default 0.18 per frame one bob cycle takes about 35 frames.
-			if (timer > 6.28318548f)
+			if (timer > Mathf.PI * 2)
 			{
-				timer -= 6.28318548f;
+				timer -= Mathf.PI * 2;
 			}
 		}
 		if (wave != 0f)
@@ -48,21 +48,15 @@ public class HeadBobber : MonoBehaviour
 			inputAmount = Mathf.Clamp(inputAmount, 0f, 1f);
 			bob = inputAmount * bob;
 			// With defaults and full input, local y swings from 1.8 to 2.2.
-			float num4 = midpoint + bob;
-			Vector3 vector = transform.localPosition;
-			float num5;
-			vector.y = (num5 = num4);
-			Vector3 vector2;
-			transform.localPosition = (vector2 = vector);
+			Vector3 position = transform.localPosition;
+			position.y = midpoint + bob;
+			transform.localPosition = position;
 		}
 		else
 		{
-			float num6 = midpoint;
-			Vector3 vector3 = transform.localPosition;
-			float num7;
-			vector3.y = (num7 = num6);
-			Vector3 vector4;
-			transform.localPosition = (vector4 = vector3);
+			Vector3 position = transform.localPosition;
+			position.y = midpoint;
+			transform.localPosition = position;
 		}
 	}
 }

@@ -26,7 +26,7 @@ public class SmoothFollow : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		if (!(bool)target)
+		if (!target)
 		{
 			return;
 		}
@@ -43,12 +43,9 @@ public class SmoothFollow : MonoBehaviour
 		// Only yaw is followed: the camera sits distance behind the target, then its height is
 		// replaced by the damped value.
 		transform.position = transform.position - yawRotation * Vector3.forward * distance;
-		float y4 = currentHeight;
-		Vector3 vector = transform.position;
-		float num2;
-		vector.y = (num2 = y4);
-		Vector3 vector2;
-		transform.position = (vector2 = vector);
+		Vector3 position = transform.position;
+		position.y = currentHeight;
+		transform.position = position;
 		transform.LookAt(target);
 	}
 }

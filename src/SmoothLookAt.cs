@@ -20,7 +20,7 @@ public class SmoothLookAt : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		if ((bool)target)
+		if (target)
 		{
 			if (smooth)
 			{
@@ -38,7 +38,7 @@ public class SmoothLookAt : MonoBehaviour
 	public virtual void Start()
 	{
 		// Keeps physics from rotating the body against the scripted rotation.
-		if ((bool)rigidbody)
+		if (rigidbody)
 		{
 			rigidbody.freezeRotation = true;
 		}

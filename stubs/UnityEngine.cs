@@ -195,6 +195,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float PI = MathF.PI;
 		internal const float Deg2Rad = MathF.PI / 180f;
 
 		public static float Abs(float f) => Math.Abs(f);
